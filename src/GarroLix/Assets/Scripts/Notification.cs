@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class Notification : MonoBehaviour {
+    public UILabel MyLabel;    
+    bool Move;
+	// Use this for initialization
+	void Start () 
+    {
+   
+    }
+	
+	// Update is called once per frame
+	void Update () 
+    {
+       
+    }
+
+    public void MyText(string abc)
+    {
+        this.gameObject.SetActive(true);
+        MyLabel.text = abc;
+        Move = true;
+        Invoke("Disapear", 1.0f);
+
+    }
+
+    void Disapear()
+    {
+        this.gameObject.SetActive(false);
+    }
+}
