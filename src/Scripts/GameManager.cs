@@ -361,7 +361,11 @@ public class GameManager : MonoBehaviour
     public void BlastTheCar()
     {
         BlastParticles.SetActive(true);
-        Invoke("Endgame", 3f);
+        Invoke("Crashed", 3f);
+    }
+    void Crashed()
+    {
+        Endgame("You Crashed!");
     }
 	public void WinGame()
 	{
