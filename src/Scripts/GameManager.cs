@@ -400,6 +400,7 @@ public class GameManager : MonoBehaviour
 		Paused = true;
 		EnableDisable (false);
         MH.SetNextMission();
+        GT.GameWin(Scores);
         IntroCamera.SetActive(true);
 		ActivateCars (false);
 		Wingame.gameObject.SetActive (true);

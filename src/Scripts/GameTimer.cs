@@ -83,6 +83,7 @@ public class GameTimer : MonoBehaviour
         }
 
         timer -= Time.deltaTime;
+        CurrentTime = Time.time - startTime;
 
         // Automatically calculate the minutes
         float minutes = Mathf.Floor(timer / 60);
