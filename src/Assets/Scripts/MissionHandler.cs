@@ -14,6 +14,7 @@ public class MissionHandler : MonoBehaviour
     public GameObject ActiveLevel;
     public GameObject[] PlayercarPrefab;
     public UILabel CurrentLevel;
+    public DirectionArrow Arrow;
 	// Use this for initialization
 	void Start () 
     {        
@@ -38,6 +39,8 @@ public class MissionHandler : MonoBehaviour
         Player.transform.position = PlayerPositions[CurrentMission - 1];
         Player.transform.localEulerAngles = PlayerRotations[CurrentMission - 1];        
         ActiveLevel = Levels[CurrentMission - 1];
+        Arrow.AC = Player;
+        Arrow.Rotate(ActiveLevel.transform.Find("park 1").Find("yellow aerrow"));
     }
     public	void NextMission()
     {        
