@@ -42,7 +42,7 @@ public class HorizontalBarrier : MonoBehaviour
 	    }
 	    if (xVal > 0)
 	    {
-	        if (transform.localEulerAngles.x < 0)
+	        if (transform.localEulerAngles.x < 300)
 	        {
 	            stopperd = true;
 	            timer = 0;

@@ -77,7 +77,7 @@ public class MissionHandler : MonoBehaviour
     public void SetNextMission()
     {        
         Levels[CurrentMission-1].SetActive(false);    
-        CurrentMission = (CurrentMission + 1) % (PlayerPositions.Length);
+        CurrentMission = (CurrentMission + 1) % (Levels.Length + 1);
         if (CurrentMission <= 0)
             CurrentMission = 1;        
     }

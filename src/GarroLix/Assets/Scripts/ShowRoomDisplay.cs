@@ -9,6 +9,7 @@ public class ShowRoomDisplay : MonoBehaviour
     void Awake()
     {
         int colorind =  PlayerPrefs.GetInt("MyColour", 0);
+        ind = colorind;
         this.transform.GetComponent<Renderer>().material = MyMats[colorind];
         
     }
