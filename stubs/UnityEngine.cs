@@ -486,7 +486,7 @@ namespace UnityEngine
             Call(b, method, null);
         }
 
-        internal static MethodInfo Method(MonoBehaviour b, string name)
+        public static MethodInfo Method(MonoBehaviour b, string name)
         {
             var key = (b.GetType(), name);
             if (!methods.TryGetValue(key, out var method))

@@ -41,7 +41,7 @@ public abstract class GameTest : IDisposable
         }
     }
 
-    protected static T Find<T>() where T : Component => Host.Find<T>();
+    protected static T Find<T>() where T : MonoBehaviour => Host.Find<T>();
     protected static bool Shown(string name) => GameObject.Find(name) != null;
     protected static string Text(string name) => GameObject.Find(name).GetComponent<UILabel>().text;
     protected static int Pref(string key) => PlayerPrefs.GetInt(key);

@@ -1,7 +1,6 @@
 // The part of Unity that plays the game here: it loads the scenes of the build list, runs the frames, and turns each
 // command into the player's click or a physics message, sent as Unity's SendMessage sends it.
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 
 public static class Host
@@ -45,17 +44,17 @@ public static class Host
         Engine.LoadPending();
     }
 
-    public static Component Find(string type) =>
-        Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == type);
+    public static MonoBehaviour Find(string type) =>
+        Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).FirstOrDefault(b => b.GetType().Name == type);
 
-    public static T Find<T>() where T : Component => (T)Find(typeof(T).Name);
+    public static T Find<T>() where T : MonoBehaviour => (T)Find(typeof(T).Name);
 
     static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 
     static void Send(string type, string methodName, string arg)
     {
         var target = Find(type);
-        var method = target?.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(m => m.Name == methodName);
+        var method = target == null ? null : Engine.Method(target, methodName);
         if (method == null)
         {
             Console.WriteLine($"no active {type} with {methodName}");
