@@ -111,6 +111,9 @@ public class MenuTests : GameTest
         Assert.Equal(0, tracks.T1Missions[0].transform.localPosition.x);
         Assert.Equal(850, tracks.T1Missions[1].transform.localPosition.x);
         Assert.False(tracks.PT1.activeSelf);
+        Play("TracksManager NextTrack1", "TracksManager NextTrack1", "TracksManager NextTrack1", "TracksManager NextTrack1", "TracksManager BackToMainPanel", "TracksManager Track1");
+        Assert.False(tracks.PT1.activeSelf);
+        Assert.True(tracks.NT1.activeSelf);
         Play("TracksManager Mission3Track1");
         Assert.Equal(3, Pref("Mission"));
         Assert.Equal("Jungle", Application.loadedLevelName);

@@ -48,8 +48,10 @@ public class MissionTests : GameTest
         Assert.True(RCC_Settings.Instance.useAutomaticGear);
         Assert.Equal(.5f, PlayerPrefs.GetFloat("Intensity"));
         Assert.True(options.Controls.activeSelf);
-        Play("InputOptions Cancel");
+        Play("InputOptions InputOption_steer", "InputOptions Cancel");
         Assert.False(GameManager.Paused);
+        Assert.True(RCC_Settings.Instance.useSteeringWheelForSteering);
+        Assert.False(RCC_Settings.Instance.useAccelerometerForSteering);
         Assert.True(options.NoGear.activeSelf);
         Assert.False(gm.HudElements[8].activeSelf);
         Play("InputOptions Challenges_Solo");
@@ -124,8 +126,13 @@ public class MissionTests : GameTest
         Assert.False(gm.LoseGame.gameObject.activeSelf);
         Play("CollisionHandler OnCollisionEnter Wall");
         Assert.True(gm.LoseGame.gameObject.activeSelf);
-        Assert.True(Started(1, "CollisionHandler OnCollisionEnter Passenger1").LoseGame.gameObject.activeSelf);
-        Assert.True(Started(1, "RanAwayCollider OnCollisionEnter Enemy1").LoseGame.gameObject.activeSelf);
+        Assert.Equal("Revive", gm.ReviveLabel.text);
+        foreach (var ending in new[] { "CollisionHandler OnCollisionEnter Passenger1", "RanAwayCollider OnCollisionEnter Enemy1" })
+        {
+            gm = Started(1, ending);
+            Assert.True(gm.LoseGame.gameObject.activeSelf);
+            Assert.Equal("Revive", gm.ReviveLabel.text);
+        }
     }
 
     [Fact]
@@ -210,7 +217,10 @@ public class MissionTests : GameTest
         Assert.Equal(new Vector3(0, 30, 20), intro.transform.position);
         var angle = intro.transform.localEulerAngles.y;
         Play("wait 0.1");
-        Assert.True(intro.transform.localEulerAngles.y > angle);
+        var step = intro.transform.localEulerAngles.y - angle;
+        Assert.True(step > 0);
+        Play("wait 0.1");
+        Assert.Equal(step, intro.transform.localEulerAngles.y - angle - step, 3);
     }
 
     [Fact]

@@ -338,7 +338,7 @@ public class GameManager : MonoBehaviour
             ReviveLabel.transform.parent.gameObject.SetActive(false);
         }
 
-        if (reason == "You Crashed!")
+        if (reason != "Time Out")
         {
             TimeOut = false;
             ReviveLabel.text = "Revive";

@@ -150,6 +150,7 @@ public class InputOptions : MonoBehaviour
                 Navigators[i].SetActive(false);
             }
             RCC_Settings.Instance.useSteeringWheelForSteering = true;
+            RCC_Settings.Instance.useAccelerometerForSteering = false;
 
             Offs[0].SetActive(true);
             Offs[1].SetActive(false);

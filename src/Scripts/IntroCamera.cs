@@ -24,7 +24,7 @@ public class IntroCamera :  MonoBehaviour
 	    else
 	    {
 	        transform.position = new Vector3(Center.position.x, 30,Center.position.z);
-	        transform.localEulerAngles = new Vector3(90, (transform.localEulerAngles.y * 1.02f) + Time.deltaTime);
+	        transform.localEulerAngles = new Vector3(90, (transform.localEulerAngles.y + 1.02f) + Time.deltaTime);
 	    }
 	}
 }

@@ -35,6 +35,8 @@ public class TracksManager : MonoBehaviour {
         {
             T1Missions[i].transform.localPosition = new Vector3(850, 0, 0);
         }
+        NT1.SetActive(true);
+        PT1.SetActive(false);
         MissionsPanel1.SetActive(true);
         MainPanel.SetActive(false);
 
@@ -123,6 +125,8 @@ public class TracksManager : MonoBehaviour {
         {
             T2Missions[i].transform.localPosition = new Vector3(850, 0, 0);
         }
+        NT2.SetActive(true);
+        PT2.SetActive(false);
         MissionsPanel2.SetActive(true);
         MainPanel.SetActive(false);
 
