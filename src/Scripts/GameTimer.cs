@@ -109,15 +109,15 @@ public class GameTimer : MonoBehaviour
 
         
 
-        // Automatically calculate the minutes
-        float minutes = Mathf.Floor(CurrentTime / 3600);
+        // Automatically calculate the hours
+        float hours = Mathf.Floor(CurrentTime / 3600);
 
-        float minutes2 = Mathf.Floor(CurrentTime / 60);
+        float minutes = Mathf.Floor(CurrentTime / 60);
 
         // Automatically calculate the seconds
         float seconds = (CurrentTime % 60);
 
-        TimerWin.text = string.Format("{0:00}:{1:00}:{2:00}", minutes, minutes2, seconds);
+        TimerWin.text = string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
         float BestTimer = PlayerPrefs.GetFloat("BestTime", 0);
        
         if (CurrentTime < BestTimer || BestTimer == 0)
@@ -126,15 +126,15 @@ public class GameTimer : MonoBehaviour
             BestTimer = CurrentTime;
 
         }
-        // Automatically calculate the minutes
-        minutes = Mathf.Floor(BestTimer / 3600);
+        // Automatically calculate the hours
+        hours = Mathf.Floor(BestTimer / 3600);
 
-       minutes2 = Mathf.Floor(BestTimer / 60);
+       minutes = Mathf.Floor(BestTimer / 60);
 
        // Automatically calculate the seconds
        seconds = (BestTimer % 60);
 
-        TimerBestWin.text = string.Format("{0:00}:{1:00}:{2:00}", minutes, minutes2, seconds);
+        TimerBestWin.text = string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
     }
     public int TotalCP()
     {
