@@ -20,8 +20,7 @@ public class StoreMenu : MonoBehaviour
     void Start()
     {
         Advertisement.Initialize("YOUR_GAME_ID");
-        string MissionString = "InCollection1";
-        PlayerPrefs.SetString(MissionString, "Collected");
+        PlayerPrefs.SetString("InCollection1", "Collected");
         ActiveCar = CarsToDisplay[0];  
         AudioSource.PlayClipAtPoint(MainSound, Camera.main.transform.position);
         TotalPrice.text = "" + PlayerPrefs.GetInt("TotalCash", 0).ToString("F0");      
@@ -29,7 +28,6 @@ public class StoreMenu : MonoBehaviour
         ind = ind - 1;
         CarsToDisplay[ind].transform.parent.gameObject.SetActive(true);
         ActiveCar = CarsToDisplay[ind].gameObject;
-        string S = PlayerPrefs.GetString("SelectedCar",ActiveCar.name);
         setLockNText();
     }
 
@@ -54,14 +52,13 @@ public class StoreMenu : MonoBehaviour
     public void Buy()
     {    
         
-        string MissionString = "InCollection" + ActiveCar.name;
-        selectedCarForPurchase = MissionString;
+        selectedCarForPurchase = "InCollection" + ActiveCar.name;
         
         if (PlayerPrefs.GetInt("TotalCash", 0) >= ActiveCar.GetComponent<ShowRoomDisplay>().MyPrice)
         {
-            int S = PlayerPrefs.GetInt("TotalCash", 0);
-            S = S - ActiveCar.GetComponent<ShowRoomDisplay>().MyPrice;
-            PlayerPrefs.SetInt("TotalCash", S);
+            int Cash = PlayerPrefs.GetInt("TotalCash", 0);
+            Cash = Cash - ActiveCar.GetComponent<ShowRoomDisplay>().MyPrice;
+            PlayerPrefs.SetInt("TotalCash", Cash);
             TotalPrice.text = "" + PlayerPrefs.GetInt("TotalCash", 0).ToString("F0");
             PlayerPrefs.SetString(selectedCarForPurchase, "True");
             Notify.gameObject.SetActive(true);
@@ -77,8 +74,8 @@ public class StoreMenu : MonoBehaviour
 
     public void NextLevel()
     {
-        string MissionString = "InCollection" + ActiveCar.name;
-        if (PlayerPrefs.GetString(MissionString, "") != "")
+        string CollectionKey = "InCollection" + ActiveCar.name;
+        if (PlayerPrefs.GetString(CollectionKey, "") != "")
         {
             PlayerPrefs.SetString("SelectedCar", ActiveCar.name);
         }
@@ -93,9 +90,9 @@ public class StoreMenu : MonoBehaviour
     }
     void setLockNText()
     {
-        string MissionString = "InCollection" + ActiveCar.name;
+        string CollectionKey = "InCollection" + ActiveCar.name;
 
-        if (PlayerPrefs.GetString(MissionString, "") == "")
+        if (PlayerPrefs.GetString(CollectionKey, "") == "")
         {            
             RaceBtn.enabled = false;
             RaceBtn.transform.Find("Locked").gameObject.SetActive(true);

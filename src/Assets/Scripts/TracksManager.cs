@@ -103,9 +103,9 @@ public class TracksManager : MonoBehaviour {
     {
         if (PlayerPrefs.GetInt("Levels", 1) < 2 && PlayerPrefs.GetInt("TotalCash", 0) >= 1000)
         {            
-            int m = PlayerPrefs.GetInt("TotalCash", 0);
-            m = m - 1000;
-            PlayerPrefs.SetInt("TotalCash", m);
+            int Cash = PlayerPrefs.GetInt("TotalCash", 0);
+            Cash = Cash - 1000;
+            PlayerPrefs.SetInt("TotalCash", Cash);
             LockLevel2.SetActive(false);
             PlayerPrefs.SetInt("Levels", 2);
             Notif.gameObject.SetActive(true);

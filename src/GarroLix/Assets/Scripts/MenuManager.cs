@@ -8,8 +8,7 @@ public class MenuManager : MonoBehaviour
 	void Start () 
     {
 		
-       string MissionString = "InCollection1";
-        PlayerPrefs.SetString(MissionString, "Collected");
+        PlayerPrefs.SetString("InCollection1", "Collected");
 	}
 	
 	// Update is called once per frame
