@@ -21,15 +21,15 @@ public class Sounds : MonoBehaviour
 	
 	}
 
-    public void Play_Go(int g)
+    public void Play_Go(int count)
     {
         if (PlayerPrefs.GetInt("Sound", 1) == 1)
         {
-            if (g == 3)
+            if (count == 3)
                 AudioSource.PlayClipAtPoint(Three, Camera.main.transform.position);
-            else if (g == 2)
+            else if (count == 2)
                 AudioSource.PlayClipAtPoint(Two, Camera.main.transform.position);
-            else if (g == 1)
+            else if (count == 1)
                 AudioSource.PlayClipAtPoint(One, Camera.main.transform.position);
             else
                 AudioSource.PlayClipAtPoint(Go, Camera.main.transform.position);
