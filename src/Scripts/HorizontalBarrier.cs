@@ -3,7 +3,7 @@ using UnityEngine;
 public class HorizontalBarrier : MonoBehaviour
 {
     float timer = 0;
-    bool stopperd = false;
+    bool stopped = false;
     float xVal = -.3f;
 	// Use this for initialization
 	void Start ()
@@ -15,13 +15,13 @@ public class HorizontalBarrier : MonoBehaviour
 	void Update ()
 	{
         Debug.Log(transform.localEulerAngles.x);
-        if (stopperd)
+        if (stopped)
 	    {
 	        timer = timer + Time.deltaTime;
 	        if (timer >= 3)
 	        {
 	            timer = 0;
-	            stopperd = false;
+	            stopped = false;
 	            xVal = -xVal;
 	        }
             return;
@@ -34,7 +34,7 @@ public class HorizontalBarrier : MonoBehaviour
 	        {
 	            if (transform.localEulerAngles.x > 0)
 	            {
-	                stopperd = true;
+	                stopped = true;
 	                timer = 0;
 	                transform.localEulerAngles = new Vector3(300, transform.localEulerAngles.y, transform.localEulerAngles.z);
 	            }
@@ -44,7 +44,7 @@ public class HorizontalBarrier : MonoBehaviour
 	    {
 	        if (transform.localEulerAngles.x < 300)
 	        {
-	            stopperd = true;
+	            stopped = true;
 	            timer = 0;
 	            transform.localEulerAngles = new Vector3(0, transform.localEulerAngles.y, transform.localEulerAngles.z);
 	        }
