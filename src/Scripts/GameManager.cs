@@ -142,13 +142,12 @@ public class GameManager : MonoBehaviour
    }
    public void SetActiveCar()
    {
-       string myCar = PlayerPrefs.GetString("SelectedCar", "1");
-       int my_Car = int.Parse(myCar);
+       int SelectedCar = int.Parse(PlayerPrefs.GetString("SelectedCar", "1"));
        if (ActiveCar != null)
        {
            Destroy(ActiveCar);
        }
-       ActiveCar = Instantiate(CarsToDisplay[my_Car - 1]) as GameObject;
+       ActiveCar = Instantiate(CarsToDisplay[SelectedCar - 1]) as GameObject;
        ActiveCar.name = PlayerPrefs.GetString("SelectedCar");
 
        PluginItems[0].SetActive(true);
@@ -162,7 +161,7 @@ public class GameManager : MonoBehaviour
    private void CameraSettings(int CC)
    {
        CarCameras[CC].GetComponent<RCC_Camera>().playerCar = ActiveCar.transform;
-       if (ActiveCar.transform.name == "" + 1)
+       if (ActiveCar.transform.name == "1")
        {
            if (CC == 0)
                CarCameras[CC].transform.GetChild(0).GetChild(0).transform.localPosition = new Vector3(CarCameras[CC].transform.GetChild(0).GetChild(0).transform.localPosition.x, CarCameras[CC].transform.GetChild(0).GetChild(0).transform.localPosition.y, 0);
@@ -412,7 +411,7 @@ public class GameManager : MonoBehaviour
 		Paused = !val;
         if (PlayerPrefs.GetInt("INPUT", 1) == 1)
         {
-            IOP.SteeringWheel.SetActive(val);;
+            IOP.SteeringWheel.SetActive(val);
         }
         for (int i = 0; i < HudElements.Length; i++)
 		{

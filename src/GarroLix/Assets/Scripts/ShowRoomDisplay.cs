@@ -8,9 +8,8 @@ public class ShowRoomDisplay : MonoBehaviour
 	// Use this for initialization
     void Awake()
     {
-        int colorind =  PlayerPrefs.GetInt("MyColour", 0);
-        ind = colorind;
-        this.transform.GetComponent<Renderer>().material = MyMats[colorind];
+        ind = PlayerPrefs.GetInt("MyColour", 0);
+        this.transform.GetComponent<Renderer>().material = MyMats[ind];
         
     }
 	void Update () 
